@@ -71,8 +71,8 @@ public class EnemyController : MonoBehaviour
                 dontCheckTimer = 3f;  
             }
             if (dontCheckTimer < 0) {
-                // Only compares upward, so a large negative velocity also counts as stopped.
-                if (nav.velocity.x < .1f && nav.velocity.z < .1f) {
+                // Compares the size of the speed, so walking toward negative x or z is not stopped.
+                if (Mathf.Abs(nav.velocity.x) < .1f && Mathf.Abs(nav.velocity.z) < .1f) {
                     if (!anim.GetBool("Idle")) {
                         anim.SetBool("Idle", true);
                         anim.SetTrigger("StartIdle");

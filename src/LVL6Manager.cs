@@ -29,9 +29,8 @@ public class LVL6Manager : MonoBehaviour
         }
 
         if (ready) {
-            // Translating by -speed moves the roof down, but it only keeps moving while y is below
-            // height.
-            if (roof.transform.position.y < height) {
+            // Translating by -speed moves the roof down until it reaches height.
+            if (roof.transform.position.y > height) {
                 roof.transform.Translate(0, -speed * Time.deltaTime, 0);
             }
         }

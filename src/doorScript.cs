@@ -13,7 +13,11 @@ public class doorScript : MonoBehaviour
 
     void Update()
     {
-
+        // While the player stands at the door, F moves the cut scene on one stage.
+        if(ready && Input.GetKeyDown(KeyCode.F))
+        {
+            manager.GetComponent<CutSceneScript>().stage++;
+        }
     }
 
     /// <summary>
