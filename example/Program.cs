@@ -28,7 +28,7 @@ title.goButton.GetComponent<Button>().onClick.Invoke();
 Engine.Frame(0.02f);
 if (title.nameScreen.activeSelf)
 {
-    System.Console.WriteLine("No name given: the title menu keeps the name screen.");
+    System.Console.WriteLine("No name given; name screen still shown: " + title.nameScreen.activeSelf + ", scene: " + SceneManager.GetActiveScene().name);
     return 1;
 }
 for (int i = 0; i < 5000 && SceneManager.GetActiveScene().name != "AllCutScenes"; i++)
