@@ -85,9 +85,17 @@ namespace UnityEngine.UI
         public Events.UnityEvent onClick = new Events.UnityEvent();
     }
 
+    // The engine keeps a slider's value within its range.
     public class Slider : Selectable
     {
-        public float value;
+        public float minValue, maxValue = 1;
+        float current;
+
+        public float value
+        {
+            get => current;
+            set => current = Mathf.Clamp(value, minValue, maxValue);
+        }
     }
 
     public class Toggle : Selectable
@@ -97,7 +105,13 @@ namespace UnityEngine.UI
 
     public class Image : Behaviour
     {
-        public float fillAmount = 1;
+        float fill = 1;
+
+        public float fillAmount
+        {
+            get => fill;
+            set => fill = Mathf.Clamp(value, 0, 1);
+        }
     }
 
     public class Text : Behaviour
@@ -166,11 +180,24 @@ namespace UnityEngine.Rendering
     {
     }
 
+    // Keeps its value within the min and max it is built with.
     public class ClampedFloatParameter
     {
-        public float value;
+        readonly float min, max;
+        float current;
 
-        public ClampedFloatParameter(float value) { this.value = value; }
+        public ClampedFloatParameter(float value, float min, float max)
+        {
+            this.min = min;
+            this.max = max;
+            this.value = value;
+        }
+
+        public float value
+        {
+            get => current;
+            set => current = Mathf.Clamp(value, min, max);
+        }
     }
 
     public class VolumeProfile : ScriptableObject
@@ -194,6 +221,6 @@ namespace UnityEngine.Rendering.Universal
 {
     public class Vignette : VolumeComponent
     {
-        public ClampedFloatParameter smoothness = new ClampedFloatParameter(0.2f);
+        public ClampedFloatParameter smoothness = new ClampedFloatParameter(0.2f, 0.01f, 1);
     }
 }

@@ -108,7 +108,7 @@ public class MenuTests : World
         Assert.False(run.b);
         float end = bar.value;
         Run(1);
-        Assert.True(end > 1 && bar.value == end);
+        Assert.True(end == 1 && bar.value == 1);
 
         SliderValuePass pass = Obj("Percent").AddComponent<SliderValuePass>();
         Text label = pass.gameObject.AddComponent<Text>();

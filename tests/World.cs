@@ -118,6 +118,7 @@ public abstract class World
             script.pauseMenu.SetActive(false);
             script.gravCD = Add<Slider>("GravCooldown", t);
             script.volSlider = Add<Slider>("VolumeSlider", t);
+            script.volSlider.maxValue = 10;
             script.interactText = Add<TextMeshProUGUI>("InteractText", t);
             script.tutorialText = Add<TextMeshProUGUI>("TutorialText", t);
             script.continueText = Add<TextMeshProUGUI>("ContinueText", t);
