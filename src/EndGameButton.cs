@@ -19,7 +19,8 @@ public class EndGameButton : MonoBehaviour
     private void Update()
     {
         if (playerHere) {
-            if (Input.GetKeyDown(KeyCode.F)) {
+            // Once the ending has started, F does nothing more.
+            if (Input.GetKeyDown(KeyCode.F) && !stopMusic) {
                 EndGame();
             }
         }

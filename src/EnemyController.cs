@@ -119,17 +119,17 @@ public class EnemyController : MonoBehaviour
 
         NavMeshPath testPath = new NavMeshPath();
 
-        // Loops until a spot is found. If no raycast or path ever qualifies, this never ends.
-        while (!wanderPosSelected) {
+        // Tries a limited number of spots, so with no floor or no complete path around it the
+        // enemy keeps its old path and tries again after the next wanderCooldown.
+        for (int tries = 0; !wanderPosSelected && tries < 30; tries++) {
             RaycastHit circleHit;
-            // Casts down from 1 unit above a random point. Two separate insideUnitCircle calls are
-            // made, so x and z come from different samples. Adding minWanderRange shifts the point
-            // in the positive direction and does not set a minimum radius.
-            if (Physics.Raycast(new Vector3(Random.insideUnitCircle.x * maxWanderRange + minWanderRange, 1, Random.insideUnitCircle.y * maxWanderRange + minWanderRange) + transform.position, -1 * Vector3.up, out circleHit, 999f)) {
+            // Casts down from 1 unit above a random point between minWanderRange and
+            // maxWanderRange away.
+            Vector2 offset = Random.insideUnitCircle.normalized * Random.Range(minWanderRange, maxWanderRange);
+            if (Physics.Raycast(new Vector3(offset.x, 1, offset.y) + transform.position, -1 * Vector3.up, out circleHit, 999f)) {
                 NavMesh.CalculatePath(transform.position, circleHit.point, ~0, testPath);
-                // Accepts complete paths, and also invalid ones, since only partial paths are
-                // rejected.
-                if (testPath.status != NavMeshPathStatus.PathPartial) {
+                // Accepts only complete paths.
+                if (testPath.status == NavMeshPathStatus.PathComplete) {
                     wanderPosSelected = true;
                     nav.SetPath(testPath);
                     return;
@@ -148,10 +148,10 @@ public class EnemyController : MonoBehaviour
         Quaternion dirToFirePoint = Quaternion.LookRotation(dir);
         GameObject tempBullet = Instantiate(bullet, gunTip.position, dirToFirePoint);
         tempBullet.GetComponent<Rigidbody>().velocity = tempBullet.transform.forward * bulletSpeed;
+        gunSound.Play();
         RaycastHit shotRayHit;
         // The ray ignores layers 1 and 3, and is offset slightly to the right.
         if (Physics.Raycast(gunTip.transform.position, dir + transform.right*.25f, out shotRayHit, 300f, ~((1 << 1) | (1 << 3)))) {
-            gunSound.Play();
             // Travel time = distance / speed. For example, 30 units at 60 units/s is 0.5 s, so the
             // bullet is removed and damage applied when it would arrive.
             dist = Vector3.Distance(shotRayHit.point, gunTip.position) / tempBullet.GetComponent<Rigidbody>().velocity.magnitude;

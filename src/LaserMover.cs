@@ -22,9 +22,9 @@ public class LaserMover : MonoBehaviour
 
         // Offset = sin(t·π·moveSpeed)·maxDist on each axis. With moveSpeed 1, one full cycle takes
         // 2 s and the laser swings ±maxDist around the centre.
-        tempPos.x  += Mathf.Sin(Time.fixedTime * Mathf.PI * moveSpeed) * maxDist * axisOfMovement.x;
-        tempPos.y  += Mathf.Sin(Time.fixedTime * Mathf.PI * moveSpeed) * maxDist * axisOfMovement.y;
-        tempPos.z  += Mathf.Sin(Time.fixedTime * Mathf.PI * moveSpeed) * maxDist * axisOfMovement.z;
+        tempPos.x  += Mathf.Sin(Time.time * Mathf.PI * moveSpeed) * maxDist * axisOfMovement.x;
+        tempPos.y  += Mathf.Sin(Time.time * Mathf.PI * moveSpeed) * maxDist * axisOfMovement.y;
+        tempPos.z  += Mathf.Sin(Time.time * Mathf.PI * moveSpeed) * maxDist * axisOfMovement.z;
 
         transform.position = tempPos;
     }

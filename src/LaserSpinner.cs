@@ -14,8 +14,8 @@ public class LaserSpinner : MonoBehaviour
     /// </summary>
     void Update()
     {
-        transform.localEulerAngles = new Vector3(Mathf.Sin(Time.fixedTime * Mathf.PI * turnSpeed) * maxDist * axisOfMovement.x,
-                                                            Mathf.Sin(Time.fixedTime * Mathf.PI * turnSpeed) * maxDist * axisOfMovement.y,
-                                                            Mathf.Sin(Time.fixedTime * Mathf.PI * turnSpeed) * maxDist * axisOfMovement.z);
+        transform.localEulerAngles = new Vector3(Mathf.Sin(Time.time * Mathf.PI * turnSpeed) * maxDist * axisOfMovement.x,
+                                                            Mathf.Sin(Time.time * Mathf.PI * turnSpeed) * maxDist * axisOfMovement.y,
+                                                            Mathf.Sin(Time.time * Mathf.PI * turnSpeed) * maxDist * axisOfMovement.z);
     }
 }

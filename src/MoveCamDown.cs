@@ -33,7 +33,7 @@ public class MoveCamDown : MonoBehaviour
             goUp = false;
             speed = normalSpeed;
         }
-        Vector3 tempPos = new Vector3(transform.position.x, transform.position.y - speed, transform.position.z);
+        Vector3 tempPos = new Vector3(transform.position.x, transform.position.y - speed * Time.deltaTime, transform.position.z);
 
         // Keeps the camera between y = -19 and y = 2.
         tempPos.y = Mathf.Clamp(tempPos.y, -19, 2);

@@ -15,7 +15,10 @@ public class MusicManager : MonoBehaviour
         songs[startingSong].Play();
         curSong = startingSong;
 
-        playedSongs.Add(songs[startingSong]);
+        // A lone song is left unrecorded, so CheckSong can pick it again when it ends.
+        if (songs.Length > 1) {
+            playedSongs.Add(songs[startingSong]);
+        }
         InvokeRepeating("CheckSong", 1f, 1f);
     }
 

@@ -20,6 +20,11 @@ public class PlatformMover : MonoBehaviour
         // it on the first frame.
         if (curPoint >= splinePoints.Count)
         {
+            // A player still riding is set free first, so it is not destroyed with the platform.
+            foreach (PlayerScript rider in gameObject.GetComponentsInChildren<PlayerScript>())
+            {
+                rider.transform.parent = null;
+            }
             Destroy(gameObject);
             return;
         }
@@ -27,9 +32,8 @@ public class PlatformMover : MonoBehaviour
         remainingDist = Vector3.Distance(transform.position, splinePoints[curPoint].position);
         if (remainingDist > distRemainingAmount)
         {
-            // The step is moveSpeed per frame, not per second, so travel speed depends on frame
-            // rate.
-            transform.position = Vector3.MoveTowards(transform.position, splinePoints[curPoint].position, moveSpeed);
+            // The step is moveSpeed per second, scaled by the frame time.
+            transform.position = Vector3.MoveTowards(transform.position, splinePoints[curPoint].position, moveSpeed * Time.deltaTime);
         }
         else
         {

@@ -20,11 +20,11 @@ public class PlatformRack : MonoBehaviour
     void Update()
     {
         tempPos = posOffset;
-        // Sine of fixedTime times pi times moveSpeed gives one full cycle every 2 / moveSpeed
+        // Sine of time times pi times moveSpeed gives one full cycle every 2 / moveSpeed
         // seconds; with moveSpeed 0.5, that is a 4 second swing of plus or minus maxDist.
-        tempPos.x += Mathf.Sin(Time.fixedTime * Mathf.PI * moveSpeed) * maxDist * axisOfMovement.x;
-        tempPos.y += Mathf.Sin(Time.fixedTime * Mathf.PI * moveSpeed) * maxDist * axisOfMovement.y;
-        tempPos.z += Mathf.Sin(Time.fixedTime * Mathf.PI * moveSpeed) * maxDist * axisOfMovement.z;
+        tempPos.x += Mathf.Sin(Time.time * Mathf.PI * moveSpeed) * maxDist * axisOfMovement.x;
+        tempPos.y += Mathf.Sin(Time.time * Mathf.PI * moveSpeed) * maxDist * axisOfMovement.y;
+        tempPos.z += Mathf.Sin(Time.time * Mathf.PI * moveSpeed) * maxDist * axisOfMovement.z;
         // Position is set outright each frame, so anything else moving this object is overwritten.
         transform.position = tempPos;
     }

@@ -94,7 +94,7 @@ public class PlayerScript : MonoBehaviour
         Cursor.lockState = CursorLockMode.Locked;
         // 0.50001 is a sentinel meaning nothing saved yet; the stored value is 0 to 1 while the
         // slider runs 0 to 10.
-        volSlider.value = PlayerPrefs.GetFloat("GameVolume", 0.50001f) == 0.50001f ? 0.5f : PlayerPrefs.GetFloat("GameVolume")*10;
+        volSlider.value = PlayerPrefs.GetFloat("GameVolume", 0.50001f) == 0.50001f ? 5f : PlayerPrefs.GetFloat("GameVolume")*10;
         AudioListener.volume = PlayerPrefs.GetFloat("GameVolume", 0.50001f) == 0.50001f ? 0.5f : PlayerPrefs.GetFloat("GameVolume");
     }
 
@@ -355,8 +355,8 @@ public class PlayerScript : MonoBehaviour
             // integer division can leave the last one short of the edge.
             if (Physics.Raycast(myCam.ScreenPointToRay(new Vector3(Screen.width / swordInterp * i, Screen.height / 2)), out hit, attackRange))
             {
-                // attacking is set by the swing and cleared on the first hit, so one swing damages
-                // at most one enemy.
+                // attacking is set by the swing and cleared on the first hit or after the scan, so
+                // one swing damages at most one enemy.
                 if (hit.transform.CompareTag("Enemy") && attacking)
                 {
                     attacking = false;
@@ -367,6 +367,8 @@ public class PlayerScript : MonoBehaviour
                 }
             }
         }
+        // A swing that missed is spent as well, so later clicks during it deal no damage.
+        attacking = false;
     }
 
     IEnumerator SwingSword()

@@ -75,9 +75,9 @@ public class TurretLook : MonoBehaviour
         Quaternion dirToFirePoint = Quaternion.LookRotation(dir);
         GameObject tempBullet = Instantiate(bullet, curTip.position, dirToFirePoint);
         tempBullet.GetComponent<Rigidbody>().velocity = tempBullet.transform.forward * bulletSpeed;
+        gunSound.Play();
         RaycastHit shotRayHit;
         if (Physics.Raycast(curTip.transform.position, dir + transform.right * .25f, out shotRayHit, 300f, ~((1 << 1) | (1 << 3)))) {
-            gunSound.Play();
             dist = Vector3.Distance(shotRayHit.point, curTip.position) / tempBullet.GetComponent<Rigidbody>().velocity.magnitude;
             Destroy(tempBullet, dist);
             if (shotRayHit.collider.CompareTag("PlayerHip")) {

@@ -68,7 +68,7 @@ public class TutorialMessage : MonoBehaviour
 
     private void OnTriggerExit(Collider other) //player deactivates tutorial messages
     {
-        if(other.CompareTag("PlayerHip"))
+        if(other.CompareTag("PlayerHip") && tutObj != null) //no panel if the entry was skipped
         {
             playerHere = false;
             tutObj.SetActive(false);

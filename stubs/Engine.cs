@@ -48,7 +48,7 @@ namespace UnityEngine
             Input.Clear();
             MousePosition = Vector3.zero;
             Time.deltaTime = 0;
-            Time.fixedTime = 0;
+            Time.time = Time.fixedTime = 0;
             Time.timeScale = 1;
             PlayerPrefs.DeleteAll();
             SceneManagement.SceneManager.active = new SceneManagement.Scene();
@@ -66,6 +66,7 @@ namespace UnityEngine
             frameCount++;
             Time.deltaTime = seconds * Time.timeScale;
             Time.fixedTime += Time.deltaTime;
+            Time.time = Time.fixedTime;
             Input.NextFrame();
 
             List<MonoBehaviour> behaviours = new List<MonoBehaviour>();

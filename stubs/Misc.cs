@@ -8,6 +8,7 @@ namespace UnityEngine
     public static class Time
     {
         public static float deltaTime { get; internal set; }
+        public static float time { get; internal set; }
         public static float fixedTime { get; internal set; }
         public static float timeScale { get; set; } = 1;
     }
@@ -152,6 +153,7 @@ namespace UnityEngine
         internal static System.Random random = new System.Random(1);
 
         public static int Range(int minInclusive, int maxExclusive) => random.Next(minInclusive, maxExclusive);
+        public static float Range(float minInclusive, float maxInclusive) => minInclusive + (float)random.NextDouble() * (maxInclusive - minInclusive);
 
         public static Vector2 insideUnitCircle
         {

@@ -10,7 +10,7 @@ public class BriefingTests : World
 
     public BriefingTests() { player = new Player(); }
 
-    // The briefing screen of a level, with its six scan buttons.
+    // A level's briefing screen.
     static PreLevelInfoScript Briefing(string scene)
     {
         SceneManager.LoadScene(scene);

@@ -21,7 +21,7 @@ public class EnemyTests : World
         return bullet;
     }
 
-    // A soldier 10 ahead of the player, with its sight trigger around it.
+    // A soldier 10 ahead of the player, in its sight trigger.
     static EnemyController Soldier()
     {
         EnemyController soldier = Obj("Soldier", new Vector3(0, 0, 10)).AddComponent<EnemyController>();
@@ -33,6 +33,7 @@ public class EnemyTests : World
         soldier.gunTip = Obj("GunTip", new Vector3(0, 0.2f, 0), soldier.transform).transform;
         soldier.bullet = Bullet();
         soldier.gunSound = o.AddComponent<AudioSource>();
+        soldier.minWanderRange = 2;
         soldier.maxWanderRange = 3;
         soldier.wanderCooldown = 10;
         soldier.bulletSpeed = 19;
@@ -44,7 +45,7 @@ public class EnemyTests : World
         return soldier;
     }
 
-    // A turret 10 ahead of the player, its Weapon with two gun tips.
+    // A turret 10 ahead, with two gun tips.
     static TurretLook Turret(GameObject player)
     {
         EnemyHealth turret = Add<EnemyHealth>("Turret");
@@ -71,7 +72,7 @@ public class EnemyTests : World
         EnemyController soldier = Soldier();
         Frame();
         Vector3 spot = soldier.nav.destination;
-        Assert.InRange(Vector3.Distance(spot, soldier.transform.position), 0.01f, 4.3f);
+        Assert.InRange(Vector3.Distance(spot, soldier.transform.position), 2, 3.1f);
         Assert.True(soldier.anim.GetBool("StartWalking") && !soldier.anim.GetBool("Idle"));
         Assert.Equal(1, soldier.nav.speed);
 
@@ -108,6 +109,7 @@ public class EnemyTests : World
         Near(new Vector3(1, 0, 0), soldier.transform.forward);
 
         Exit(soldier, player.collider);
+        soldier.transform.position *= 50;
         Run(10);
         Assert.Equal(1, soldier.nav.speed);
     }

@@ -90,8 +90,11 @@ public class LevelTests : World
         MusicManager music = Add<MusicManager>("Music");
         music.songs = new[] { Add<AudioSource>("A"), Add<AudioSource>("B"), Add<AudioSource>("C") };
         music.startingSong = 1;
+        MusicManager solo = Add<MusicManager>("Solo");
+        solo.songs = new[] { Add<AudioSource>("D") };
         Frame();
         Assert.True(music.songs[1].isPlaying);
+        solo.songs[0].Stop();
         int[] order = { 1, 0, 0, 0 };
         for (int i = 1; i < 4; i++)
         {
@@ -101,6 +104,7 @@ public class LevelTests : World
             Assert.Single(music.songs, s => s.isPlaying);
         }
         Assert.Equal(3, order.Take(3).Distinct().Count());
+        Assert.True(solo.songs[0].isPlaying);
     }
 
     [Fact]
@@ -110,7 +114,7 @@ public class LevelTests : World
         manager.spawnCooldown = 5;
         manager.mover = Prefab("Mover");
         PlatformMover prefab = manager.mover.AddComponent<PlatformMover>();
-        prefab.moveSpeed = 0.1f;
+        prefab.moveSpeed = 5;
         prefab.distRemainingAmount = 0.1f;
         manager.spline = Obj("Spline");
         Obj("P1", new Vector3(0, 0, 0), manager.spline.transform);
@@ -124,8 +128,9 @@ public class LevelTests : World
         Near(mover.transform.position, player.root.transform.position);
         Touch(mover.GetComponent<PlatformMover>(), player.hip, false);
         Assert.Null(player.root.transform.parent);
+        Touch(mover.GetComponent<PlatformMover>(), player.hip, true);
         Run(0.5f);
-        Assert.False(mover);
+        Assert.True(!mover && player.root);
         Run(4.4f);
         Assert.True(GameObject.Find("Mover(Clone)"));
     }

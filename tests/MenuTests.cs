@@ -6,7 +6,7 @@ using Xunit;
 
 public class MenuTests : World
 {
-    // The main menu scene: the script with its music, four buttons, three screens and the name field.
+    // The main menu scene.
     static TitleScreenScript Title()
     {
         TitleScreenScript title = Obj("TitleScreen").AddComponent<TitleScreenScript>();
@@ -73,7 +73,7 @@ public class MenuTests : World
     public void CreditsScrollWithinBoundsAndReturnToTheMenu()
     {
         MoveCamDown cam = Add<MoveCamDown>("Camera");
-        cam.speed = 0.1f;
+        cam.speed = 5;
         Frame();
         Near(-0.1f, cam.transform.position.y);
         Assert.True(Cursor.visible && Cursor.lockState == CursorLockMode.None);

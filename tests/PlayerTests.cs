@@ -137,6 +137,7 @@ public class PlayerTests : World
     [Fact]
     public void PausesAndKeepsTheVolume()
     {
+        Near(5, player.script.volSlider.value);
         Press(KeyCode.Escape);
         Assert.True(player.script.pauseMenu.activeSelf && Cursor.visible && Cursor.lockState == CursorLockMode.None);
         Press(KeyCode.Escape);

@@ -65,7 +65,7 @@ public abstract class World
 
     protected static void Near(Vector3 expected, Vector3 actual) => Assert.True(Vector3.Distance(expected, actual) < 0.01f);
 
-    // The player prefab as it is held: root, camera, hip, music, wall detectors, sword and HUD.
+    // The player prefab as the scenes hold it.
     protected class Player
     {
         public GameObject root;
