@@ -138,7 +138,7 @@ public class EnemyController : MonoBehaviour
         }
     }
     void Fire() {
-        float dist = 99f;
+        float travelTime = 99f;
         anim.SetTrigger("Shoot");
 
 
@@ -154,12 +154,12 @@ public class EnemyController : MonoBehaviour
         if (Physics.Raycast(gunTip.transform.position, dir + transform.right*.25f, out shotRayHit, 300f, ~((1 << 1) | (1 << 3)))) {
             // Travel time = distance / speed. For example, 30 units at 60 units/s is 0.5 s, so the
             // bullet is removed and damage applied when it would arrive.
-            dist = Vector3.Distance(shotRayHit.point, gunTip.position) / tempBullet.GetComponent<Rigidbody>().velocity.magnitude;
-            Destroy(tempBullet, dist);
+            travelTime = Vector3.Distance(shotRayHit.point, gunTip.position) / tempBullet.GetComponent<Rigidbody>().velocity.magnitude;
+            Destroy(tempBullet, travelTime);
             if (shotRayHit.collider.CompareTag("PlayerHip")) {
                 // Damage uses the ray, not the bullet collision. A hit registered when fired still
                 // lands even if the player moves away.
-                Invoke("DoDamage", dist);
+                Invoke("DoDamage", travelTime);
             }
         } else {
             Destroy(tempBullet, 5);

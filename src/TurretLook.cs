@@ -69,7 +69,7 @@ public class TurretLook : MonoBehaviour
         oldPlayerPos = player.gameObject.transform.position;
     }
     void Fire() {
-        float dist = 99f;
+        float travelTime = 99f;
 
         Vector3 dir = oldPlayerPos - transform.position;
         Quaternion dirToFirePoint = Quaternion.LookRotation(dir);
@@ -78,10 +78,10 @@ public class TurretLook : MonoBehaviour
         gunSound.Play();
         RaycastHit shotRayHit;
         if (Physics.Raycast(curTip.transform.position, dir + transform.right * .25f, out shotRayHit, 300f, ~((1 << 1) | (1 << 3)))) {
-            dist = Vector3.Distance(shotRayHit.point, curTip.position) / tempBullet.GetComponent<Rigidbody>().velocity.magnitude;
-            Destroy(tempBullet, dist);
+            travelTime = Vector3.Distance(shotRayHit.point, curTip.position) / tempBullet.GetComponent<Rigidbody>().velocity.magnitude;
+            Destroy(tempBullet, travelTime);
             if (shotRayHit.collider.CompareTag("PlayerHip")) {
-                Invoke("DoDamage", dist);
+                Invoke("DoDamage", travelTime);
             }
         } else {
             Destroy(tempBullet, 5);
