@@ -16,14 +16,14 @@ public class LVL6Manager : MonoBehaviour
 
     void Update()
     {
-        int temp = 0;
+        int deadTurrets = 0;
         foreach (GameObject turret in turrets) {
             // Every slot must hold an object with EnemyHealth, or this throws.
             if (turret.GetComponent<EnemyHealth>().dead) {
-                temp++;
+                deadTurrets++;
             }
             // Exactly four dead turrets are needed. Once set, ready is never cleared.
-            if (temp == 4) {
+            if (deadTurrets == 4) {
                 ready = true;
             }
         }
