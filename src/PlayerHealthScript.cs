@@ -34,7 +34,7 @@ public class PlayerHealthScript : MonoBehaviour
     {
         // The vignette eases toward the fraction of health lost, so at 25 of 100 HP it tends to
         // 0.75.
-        UpdateVin(Mathf.Lerp(damageVin.smoothness.value,(1 - ((float)curHP)/((float)maxHP)), smoothChangeRate));
+        UpdateVin(Mathf.Lerp(damageVin.smoothness.value,(1 - (float)curHP / maxHP), smoothChangeRate));
         regenTimer -= Time.deltaTime;
         // After regenCooldown seconds without damage, health refills completely in one step, not
         // gradually.
