@@ -130,7 +130,7 @@ public class PlayerScript : MonoBehaviour
         if (Input.GetKeyDown(KeyCode.Escape))
         {
             pauseMenu.SetActive(!pauseMenu.activeSelf);
-            Cursor.visible = pauseMenu.activeSelf ? true : false;
+            Cursor.visible = pauseMenu.activeSelf;
             Cursor.lockState = pauseMenu.activeSelf ? CursorLockMode.None : CursorLockMode.Locked;
         }
     }
