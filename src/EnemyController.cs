@@ -98,7 +98,7 @@ public class EnemyController : MonoBehaviour
             if (Vector3.Distance(player.transform.position, transform.position) > stopDistance) {
                 nav.speed = chaseSpeed;
                 anim.SetBool("Close", false);
-                nav.SetDestination(player.gameObject.transform.position);
+                nav.SetDestination(player.transform.position);
                 return;
             } else {
                 nav.speed = 0;
@@ -126,7 +126,7 @@ public class EnemyController : MonoBehaviour
             // Casts down from 1 unit above a random point between minWanderRange and
             // maxWanderRange away.
             Vector2 offset = Random.insideUnitCircle.normalized * Random.Range(minWanderRange, maxWanderRange);
-            if (Physics.Raycast(new Vector3(offset.x, 1, offset.y) + transform.position, -1 * Vector3.up, out circleHit, 999f)) {
+            if (Physics.Raycast(new Vector3(offset.x, 1, offset.y) + transform.position, -Vector3.up, out circleHit, 999f)) {
                 NavMesh.CalculatePath(transform.position, circleHit.point, ~0, testPath);
                 // Accepts only complete paths.
                 if (testPath.status == NavMeshPathStatus.PathComplete) {
@@ -170,7 +170,7 @@ public class EnemyController : MonoBehaviour
         player.GetComponent<PlayerHealthScript>().TakeDamage(damage);
     }
     void TrackPlayerPos() {
-        oldPlayerPos = player.gameObject.transform.position;
+        oldPlayerPos = player.transform.position;
     }
 
     private void OnTriggerEnter(Collider other)

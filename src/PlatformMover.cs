@@ -49,7 +49,7 @@ public class PlatformMover : MonoBehaviour
         {
             // The hip collider sits four levels below the root that gets parented, so the player
             // rides along with the platform.
-            collision.collider.transform.parent.parent.parent.parent = gameObject.transform;
+            collision.collider.transform.parent.parent.parent.parent = transform;
         }
     }
 

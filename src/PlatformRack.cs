@@ -34,7 +34,7 @@ public class PlatformRack : MonoBehaviour
         if (collision.collider.CompareTag("PlayerHip"))
         {
             // Parents the player root to the rack so it moves with the oscillation.
-            collision.collider.transform.parent.parent.parent.parent = gameObject.transform;
+            collision.collider.transform.parent.parent.parent.parent = transform;
         }
     }
 

@@ -168,7 +168,7 @@ public class PlayerScript : MonoBehaviour
                     anim.SetBool("Falling", false);
                     onWall = false;
                     desiredCamRot = 0;
-                    constForce.force = new Vector3(0, 0, 0);
+                    constForce.force = Vector3.zero;
                     // A slide pressed in midair is started on landing.
                     if (delayedSlide)
                     {
@@ -285,7 +285,7 @@ public class PlayerScript : MonoBehaviour
     {
         onWall = false;
         desiredCamRot = 0;
-        constForce.force = new Vector3(0, 0, 0);
+        constForce.force = Vector3.zero;
         RaycastHit hit;
         for (int i = 0; i < wallDetectors.Length; i++) {
             Vector3 rayDir = wallDetectors[i].position - transform.position;
@@ -320,7 +320,7 @@ public class PlayerScript : MonoBehaviour
             transform.position = new Vector3(transform.position.x, transform.position.y + 1, transform.position.z);
             myCamScript.playerObjZRot = 180;
             myCamScript.zRot += 180;
-            gravDispContainer.GetComponent<RectTransform>().localEulerAngles = new Vector3(0, 0, 0);
+            gravDispContainer.GetComponent<RectTransform>().localEulerAngles = Vector3.zero;
         }
         else
         {

@@ -66,7 +66,7 @@ public class TurretLook : MonoBehaviour
         transform.rotation = Quaternion.Lerp(transform.rotation, rotate, turnSpeed);
     }
     void TrackPlayerPos() {
-        oldPlayerPos = player.gameObject.transform.position;
+        oldPlayerPos = player.transform.position;
     }
     void Fire() {
         float travelTime = 99f;
