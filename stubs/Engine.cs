@@ -48,7 +48,7 @@ namespace UnityEngine
             Input.Clear();
             MousePosition = Vector3.zero;
             Time.deltaTime = 0;
-            Time.time = Time.fixedTime = 0;
+            Time.time = 0;
             Time.timeScale = 1;
             PlayerPrefs.DeleteAll();
             SceneManagement.SceneManager.active = new SceneManagement.Scene();
@@ -65,8 +65,7 @@ namespace UnityEngine
         {
             frameCount++;
             Time.deltaTime = seconds * Time.timeScale;
-            Time.fixedTime += Time.deltaTime;
-            Time.time = Time.fixedTime;
+            Time.time += Time.deltaTime;
             Input.NextFrame();
 
             List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
@@ -101,7 +100,7 @@ namespace UnityEngine
             }
             foreach (Timer t in invokes.ToArray())
             {
-                if (t.due <= Time.fixedTime && invokes.Contains(t))
+                if (t.due <= Time.time && invokes.Contains(t))
                 {
                     if (t.repeat < 0)
                     {
@@ -116,7 +115,7 @@ namespace UnityEngine
             }
             foreach (Routine r in routines.ToArray())
             {
-                if (r.frame <= frameCount && r.due <= Time.fixedTime)
+                if (r.frame <= frameCount && r.due <= Time.time)
                 {
                     routines.Remove(r);
                     if (r.owner.Alive && r.owner.gameObject.activeInHierarchy)
@@ -134,7 +133,7 @@ namespace UnityEngine
             }
             foreach (var d in destroys.ToArray())
             {
-                if (d.due <= Time.fixedTime)
+                if (d.due <= Time.time)
                 {
                     destroys.Remove(d);
                     if (d.obj is GameObject g)
@@ -164,7 +163,7 @@ namespace UnityEngine
             if (r.body.MoveNext())
             {
                 r.frame = frameCount + 1;
-                r.due = r.body.Current is WaitForSeconds w ? Time.fixedTime + w.seconds : 0;
+                r.due = r.body.Current is WaitForSeconds w ? Time.time + w.seconds : 0;
                 routines.Add(r);
             }
         }

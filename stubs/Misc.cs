@@ -9,7 +9,6 @@ namespace UnityEngine
     {
         public static float deltaTime { get; internal set; }
         public static float time { get; internal set; }
-        public static float fixedTime { get; internal set; }
         public static float timeScale { get; set; } = 1;
     }
 
